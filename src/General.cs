@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class General : MonoBehaviour {
 
+	public static General instance;
+
 	
 	//all ad ui panels ----------------------------------
 	public GameObject mainAD;
@@ -47,7 +49,7 @@ public class General : MonoBehaviour {
 	private bool steeringCheck;  //for steering Checking
 	private int temp;
 	private int points;
-	private bool gameover;
+	public bool gameover;
 	private bool pausegame;
 	private bool levelcompleted;
 	private float levelcompletiontimer=2f;
@@ -70,6 +72,7 @@ public class General : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
+		instance = this;
 		Time.timeScale = 1;
 
 		if(MainMenu.steeringWheelControl)
@@ -199,16 +202,7 @@ public class General : MonoBehaviour {
 		}
 
 		if (gameover) {
-		if(PlayerPrefs.GetInt("SPECIALOFFER") != 1 && !once)
-			{
-				LanteVexADS.LevelFailedAD ();
-				once = true;
-			}
-
-			Time.timeScale = 0;
-			gameOverPanel.GetComponent<TweenAlpha> ().PlayForward ();
-			mainPanel.GetComponent<TweenAlpha> ().PlayReverse ();
-
+			ShowGameOver ();
 		}
 
 		if (levelcompleted) {
@@ -286,6 +280,21 @@ public class General : MonoBehaviour {
 
 		}
 
+	}
+
+
+	//game over: the level-failed ad once, then the game-over panel ------------------
+	public void ShowGameOver()
+	{
+		if(PlayerPrefs.GetInt("SPECIALOFFER") != 1 && !once)
+		{
+			LanteVexADS.LevelFailedAD ();
+			once = true;
+		}
+
+		Time.timeScale = 0;
+		gameOverPanel.GetComponent<TweenAlpha> ().PlayForward ();
+		mainPanel.GetComponent<TweenAlpha> ().PlayReverse ();
 	}
 
 
