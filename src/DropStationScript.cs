@@ -60,6 +60,7 @@ public class DropStationScript : MonoBehaviour
                 if (!once) {
                     StationArray.counter++;
                     General.levelPoints += 100;
+                    General.passengercounters += stationSoldiers;
                     once = true;
                 }
             }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Level N's unlock flag is stored as PlayerPrefs key "Level"+N, where 1 means unlocked.
+/// Level N's unlock flag is stored as PlayerPrefs key "LEVEL"+N, where 1 means unlocked.
 /// levelButton and glowImages are indexed from 0 for level 1.
 /// </summary>
 public class LevelScreen : MonoBehaviour {
@@ -18,7 +18,7 @@ public class LevelScreen : MonoBehaviour {
 	void Awake()
 	{
 		// Level 1 is forced unlocked every time, so there is always a playable level.
-		PlayerPrefs.SetInt("Level1",1);
+		PlayerPrefs.SetInt("LEVEL1",1);
 		// The key is only written when absent, so a saved selection survives later visits.
 		if(!PlayerPrefs.HasKey("current_levelNumber"))
 		{
@@ -40,7 +40,7 @@ public class LevelScreen : MonoBehaviour {
         for (int i = 1; i <= _levelLength; i++)
         {
             int j = i - 1;
-            if (PlayerPrefs.GetInt("Level" + i).Equals(1))
+            if (PlayerPrefs.GetInt("LEVEL" + i).Equals(1))
             {
                 glowImages[j].color = Color.green;
             }
@@ -59,7 +59,7 @@ public class LevelScreen : MonoBehaviour {
 	{
 		levelDescriptionText.text =  LevelDescription(levelNum);
 		levelNumberText.text = levelNum+string.Empty;
-		if(PlayerPrefs.GetInt("Level"+levelNum).Equals(1))
+		if(PlayerPrefs.GetInt("LEVEL"+levelNum).Equals(1))
 		{
 			PlayerPrefs.SetInt("current_levelNumber",levelNum);
 			StoreManager.instance.current_levelNumber = levelNum;

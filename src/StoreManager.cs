@@ -294,6 +294,7 @@ public class StoreManager : MonoBehaviour
                     // "selectedVehicle" changes only when an owned vehicle is shown, so browsing a
                     // locked one keeps the last owned choice.
                     PlayerPrefs.SetInt("selectedVehicle", vehiclecounter);
+                    MainMenu.selectedVehicle = vehiclecounter;
                 }
                 else
                 {
