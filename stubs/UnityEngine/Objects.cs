@@ -34,6 +34,7 @@ namespace UnityEngine
             return !Dead(o);
         }
 
+        // Takes effect at once here; the engine waits for the end of the frame.
         public static void Destroy(Object obj)
         {
             Host.Destroy(obj);
@@ -49,6 +50,7 @@ namespace UnityEngine
             ((GameObject)target).keep = true;
         }
 
+        // Copies the object with its components (not its children) to the place given.
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = (GameObject)original;

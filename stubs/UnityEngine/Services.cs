@@ -30,7 +30,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
+        internal static float time;
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
