@@ -186,7 +186,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         // Positions are kept in world space; a local rotation is taken relative to the parent's.
