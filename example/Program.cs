@@ -15,8 +15,14 @@ public static class Program
 
     static readonly Type[] types = typeof(General).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).ToArray();
 
+    // Where the saved values are kept between runs, as the engine keeps them; delete it for a first start.
+    public static readonly string PrefsFile = System.IO.Path.Combine(
+        Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "truck-transport", "PlayerPrefs.txt");
+
     public static void Main()
     {
+        Host.prefsFile = PrefsFile;
+        Host.ReadPrefs();
         Scenes.Register();
         Host.Load("Splash");
         string line;
@@ -34,6 +40,7 @@ public static class Program
                 Console.WriteLine("? " + (e is TargetInvocationException ? e.InnerException : e).Message);
             }
         }
+        PlayerPrefs.Save();
     }
 
     public static void Run(string[] words)
@@ -74,30 +81,41 @@ public static class Program
             Host.Frame(Step);
     }
 
+    static Type TypeNamed(string typeName)
+    {
+        return types.FirstOrDefault(t => t.Name == typeName) ?? throw new ArgumentException("no type " + typeName);
+    }
+
     // The component of that type, the active one where there are several.
     public static Component Find(string typeName)
     {
-        Type type = types.FirstOrDefault(t => t.Name == typeName) ?? throw new ArgumentException("no type " + typeName);
+        Type type = TypeNamed(typeName);
         Component[] found = Host.Components.Where(type.IsInstanceOfType).ToArray();
         return found.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? found.FirstOrDefault()
             ?? throw new ArgumentException("no " + typeName + " in scene " + Application.loadedLevelName);
     }
 
+    // A click takes a frame, as a key does: the handler runs, then the frame.
     public static void Click(string target, string[] args)
     {
         string[] parts = target.Split('.');
         Component component = Find(parts[0]);
         MethodInfo method = component.GetType().GetMethod(parts[1]) ?? throw new ArgumentException("no handler " + target);
         method.Invoke(component, method.GetParameters().Select((p, i) => Value(args[i], p.ParameterType)).ToArray());
+        Wait(Step);
     }
 
+    // The first word names a component in the scene, or a class whose static member is set.
     public static void Set(string target, string value)
     {
         string[] parts = target.Split('.');
-        object owner = Find(parts[0]);
+        Type type = TypeNamed(parts[0]);
+        MemberInfo first = type.GetMember(parts[1], BindingFlags.Public | BindingFlags.Static).FirstOrDefault();
+        object owner = first == null ? Find(parts[0]) : null;
         for (int i = 1; i < parts.Length; i++)
         {
-            Type type = owner.GetType();
+            if (owner != null)
+                type = owner.GetType();
             FieldInfo field = type.GetField(parts[i]);
             PropertyInfo property = type.GetProperty(parts[i]);
             if (field == null && property == null)
@@ -144,6 +162,21 @@ public static class Program
             PlayerPrefs.SetString(key, value);
     }
 
+    // What a level moves, turns or switches on: the vehicles, the bus stop's camera and markers, the
+    // gate, the cameras and the rotators.
+    const string Moving = @"^(jeep|truck_?\d|camera2|stoppoint\(Clone\)|Gate|mainCamera|CameraPoint|\w+RotationScript)$";
+
+    static string ColorName(Color c)
+    {
+        return c.Equals(Color.green) ? "green" : c.Equals(Color.red) ? "red" : c.ToString();
+    }
+
+    static void Line(string kind, IEnumerable<string> items)
+    {
+        if (items.Any())
+            Console.WriteLine(kind + ": " + string.Join(", ", items));
+    }
+
     // A panel is on screen when active, with a visible NGUI panel and its slide-in tween played.
     static bool OnScreen(GameObject go)
     {
@@ -163,6 +196,14 @@ public static class Program
             if (text != "")
                 Console.WriteLine("  " + c.gameObject.name + ": " + text.Replace("\n", " "));
         }
+        Component[] shown = Host.Components.Where(c => c.gameObject.activeInHierarchy && !(c is Behaviour { enabled: false })).ToArray();
+        Line("buttons", Host.objects.Where(go => OnScreen(go) && !go.GetComponent<UISprite>() && Regex.IsMatch(go.name, "Button|Btn")).Select(go =>
+            go.name + (go.GetComponent<Button>() is { interactable: false } ? " (can't press)" : "")));
+        Line("images", shown.OfType<Image>().Where(i => !i.color.Equals(default(Color))).Select(i => i.name + " " + ColorName(i.color)));
+        Line("sliders", shown.Select(c => c is Slider s ? c.name + " " + s.value : c is UISlider u ? c.name + " " + u.value : null).Where(s => s != null));
+        Line("objects", Host.objects.Where(go => go.activeInHierarchy && Regex.IsMatch(go.name, Moving)).GroupBy(go => go.name).Select(g =>
+            g.Key + (g.Count() > 1 ? " x" + g.Count() : "") + " at " + g.First().transform.position + " angles " + g.First().transform.eulerAngles
+            + (g.First().GetComponent<Camera>() is Camera cam ? " far " + cam.farClipPlane : "")));
         if (Gizmos.drawn.Count > 0)
             Console.WriteLine("gizmos: " + string.Join("; ", Gizmos.drawn.Where(g => g.StartsWith("line"))));
     }

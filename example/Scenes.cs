@@ -1,7 +1,8 @@
 // The engine's part, first half: the game's scenes, built by the names and build indices the scripts
 // use. Each script gets its own object; each of its public object and widget fields that a scene
-// does not set gets a child object of that name (NGUI widgets with the tweens, collider and
-// typewriter the code asks for), and each empty public string (an ad id) gets its field's name.
+// does not set gets a child object of that name, under the script's object or the canvas or panel
+// that the scripts switch it with (NGUI widgets with the tweens, collider and typewriter the code
+// asks for), and each empty public string (an ad id) gets its field's name.
 using System;
 using System.IO;
 using System.Linq;
@@ -39,7 +40,6 @@ public static class Scenes
         Make<LanteVexADS>().feedURL = new Uri(Path.Combine(AppContext.BaseDirectory, "WebAdFeed", "feed.json")).AbsoluteUri;
         Make<Ads_Manager>();
         Make<EnvironmentLoading>();
-        Make<StartAppBackPlugin>();
     }
 
     static void Menu()
@@ -49,7 +49,11 @@ public static class Scenes
         store.Vehicles = Many<GameObject>(store.gameObject, "vehicle", 4);
         menu.storeCanvas = store.gameObject;
         menu.menuCanvas = store.menuCanvas = Child(menu.gameObject, "menuCanvas");
-        Wire(menu);
+        menu.truckCamera = Child(menu.gameObject, "truckCamera");
+        menu.musicAS = Child(menu.gameObject, "musicAS").AddComponent<AudioSource>();
+        Wire(menu, menu.menuCanvas);
+        store.priceImage = Child(store.gameObject, "priceImage");
+        store.vehiclePriceText = Child(store.priceImage, "vehiclePriceText").AddComponent<Text>();
         Wire(store);
         foreach (GameObject button in new[] { menu.touchButton, menu.steerButton })
         {
@@ -60,6 +64,7 @@ public static class Scenes
         Hide(menu.settingPanel, menu.quitPanel, menu.leaderBoardPanl, menu.dailyBonus, store.loadingPanel, store.notificationPanel);
 
         LevelScreen levels = New<LevelScreen>();
+        levels.transform.SetParent(store.levelPanel.transform);
         levels.levelButton = Many<Button>(levels.gameObject, "levelButton", 10);
         levels.glowImages = Many<Image>(levels.gameObject, "glowImage", 10);
         Wire(levels);
@@ -74,6 +79,7 @@ public static class Scenes
         Make<GambitWebRevolvingAD>();
         Make<AppInstallAD>();
         Make<ContentAD>();
+        Make<StartAppBackPlugin>();
     }
 
     static void NGUIMenu()
@@ -87,7 +93,9 @@ public static class Scenes
         Wire(menu);
         menu.mainMenuPanel.alpha = 1;
         menu.errorLabel.enabled = false;
+        menu.errorLabel.text = "NOT ENOUGH GOLD";
         menu.errorlabelconvert.enabled = false;
+        menu.errorlabelconvert.text = "ENTER POINTS YOU HAVE";
         menu.music.value = 0.6f;
         menu.sound.value = 0.8f;
         menu.master.value = 1;
@@ -120,7 +128,7 @@ public static class Scenes
         view.mainCamera = new GameObject("mainCamera");
         view.mainCamera.AddComponent<CameraControl>();
         view.mainCamera.AddComponent<Camera>();
-        Wire(view);
+        Wire(view, general.sildersobject);
         view.distanceSlider.value = 10;
         view.heightSlider.value = 5;
         view.visibilitySlider.value = 1000;
@@ -179,8 +187,10 @@ public static class Scenes
         return script;
     }
 
-    static void Wire(Component script)
+    // Children go under the script's object, or under the parent given.
+    static void Wire(Component script, GameObject parent = null)
     {
+        parent = parent ?? script.gameObject;
         foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             if (field.GetValue(script) != null)
@@ -188,9 +198,9 @@ public static class Scenes
             if (field.FieldType == typeof(string))
                 field.SetValue(script, field.Name);
             else if (field.FieldType == typeof(GameObject))
-                field.SetValue(script, Child(script.gameObject, field.Name));
+                field.SetValue(script, Child(parent, field.Name));
             else if (field.FieldType.IsSubclassOf(typeof(Behaviour)))
-                field.SetValue(script, Widget(Child(script.gameObject, field.Name), field.FieldType));
+                field.SetValue(script, Widget(Child(parent, field.Name), field.FieldType));
         }
     }
 

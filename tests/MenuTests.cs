@@ -129,6 +129,7 @@ public class MenuTests
         Game.Wait(2.1f);
         Host.Load("Main Menu");
         Game.Wait(0.02f);
+        Game.Click("MenuManager.PlayButton");
         LevelScreen levels = Game.Find<LevelScreen>();
         Assert.Equal(new[] { Color.green, Color.green, Color.red }, levels.glowImages[..3].Select(i => i.color));
 

@@ -99,6 +99,7 @@ public class StartTests
     public void WithNoNetworkReadyTheWebInterstitialShowsOpensAndCloses()
     {
         InterstitialsWithout("admobInterID", "vunglePlacementID", "heyzapId");
+        Game.Wait(2.9f);
         Host.Press(KeyCode.Escape);
         Game.Wait(0.02f);
         Host.Load("Level 1");
@@ -238,10 +239,9 @@ public class StartTests
     }
 
     [Fact]
-    public void BackKeyShowsStartAppsBackAdThenQuits()
+    public void BackKeyInTheMenuShowsStartAppsBackAdThenQuits()
     {
-        Game.Start();
-        Game.Wait(0.1f);
+        Game.Menu();
         Host.Press(KeyCode.Escape);
         Game.Wait(0.02f);
         Assert.Equal("ad shown: startapp back ad (StartAppBackPlugin)", Host.log.Last());

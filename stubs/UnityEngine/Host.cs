@@ -3,10 +3,12 @@
 // a built scene wakes its active objects (Awake, then OnEnable); each frame runs Start once before
 // a script's first Update, then Update, Invoke timers, coroutines and LateUpdate; timers and
 // WaitForSeconds count scaled time; a scene load happens at the end of the frame and keeps only
-// DontDestroyOnLoad objects.
+// DontDestroyOnLoad objects. Saved values stay in memory unless the host gives them a file.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -54,6 +56,31 @@ namespace UnityEngine
         public static IEnumerable<KeyValuePair<string, object>> Prefs
         {
             get { return PlayerPrefs.values; }
+        }
+
+        // The file the saved values are kept in between runs, where a host gives one: one value a
+        // line, "int", "float" or "string", the key, then the value.
+        public static string prefsFile;
+
+        public static void ReadPrefs()
+        {
+            if (prefsFile == null || !File.Exists(prefsFile))
+                return;
+            foreach (string line in File.ReadAllLines(prefsFile))
+            {
+                string[] parts = line.Split(' ', 3);
+                PlayerPrefs.values[parts[1]] = parts[0] == "int" ? int.Parse(parts[2], CultureInfo.InvariantCulture)
+                    : parts[0] == "float" ? float.Parse(parts[2], CultureInfo.InvariantCulture) : (object)parts[2];
+            }
+        }
+
+        internal static void WritePrefs()
+        {
+            if (prefsFile == null)
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(prefsFile));
+            File.WriteAllLines(prefsFile, PlayerPrefs.values.Select(p => (p.Value is int ? "int" : p.Value is float ? "float" : "string")
+                + " " + p.Key + " " + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
         }
 
         public static void Print(string line)

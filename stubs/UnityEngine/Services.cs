@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's services and plain components: PlayerPrefs (kept in memory),
+// Stand-in for the Unity engine's services and plain components: PlayerPrefs (kept in memory; Save
+// writes them to the host's file where a host gives one),
 // Time, Application, SceneManager, Input, Screen, Debug, WaitForSeconds, WWW (local files only:
 // no network here), JsonUtility, Gizmos (records what is drawn), Texture2D, colliders, Camera and
 // audio. Only the members the scripts call.
@@ -23,6 +24,7 @@ namespace UnityEngine
 
         public static void Save()
         {
+            Host.WritePrefs();
         }
     }
 
