@@ -15,13 +15,11 @@ public static class Program
 
     static readonly Type[] types = typeof(General).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).ToArray();
 
-    // Where the saved values are kept between runs, as the engine keeps them; delete it for a first start.
-    public static readonly string PrefsFile = System.IO.Path.Combine(
-        Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "truck-transport", "PlayerPrefs.txt");
-
     public static void Main()
     {
-        Host.prefsFile = PrefsFile;
+        // The saved values last between runs, as the engine keeps them; deleting the file is a first start.
+        Host.prefsFile = System.IO.Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "truck-transport", "PlayerPrefs.txt");
         Host.ReadPrefs();
         Scenes.Register();
         Host.Load("Splash");
