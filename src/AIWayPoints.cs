@@ -23,7 +23,8 @@ public class AIWayPoints : MonoBehaviour
 		for (int i = 0; i < waypoints.Count; i++) {
 
 			Gizmos.color = new Color (0, 1, 1, 0.3f);
-			Gizmos.DrawSphere (waypoints [i].transform.position, 0.25f);
+			if (waypoints [i] != null)
+				Gizmos.DrawSphere (waypoints [i].transform.position, 0.25f);
 
 			if (i < waypoints.Count - 1 && waypoints [i] != null && waypoints [i + 1] != null && waypoints.Count>0) {
 				
@@ -34,7 +35,7 @@ public class AIWayPoints : MonoBehaviour
                 
                 // Also draws the closing segment from the last point back to the first, so the
                 // route shows as a loop.
-                if (i < waypoints.Count - 2)
+                if (i < waypoints.Count - 2 && waypoints[0] != null && waypoints[waypoints.Count - 1] != null)
                     Gizmos.DrawLine(waypoints[waypoints.Count - 1].position, waypoints[0].position);
                 
 			}

@@ -187,13 +187,19 @@ public class Ads_Manager : MonoBehaviour
 
     public void DestroySmallBanner()
     {
-        smallbannerView.Destroy();
+        if (smallbannerView != null)
+            smallbannerView.Destroy();
+        smallbannerView = null;
+        SmallBannerOnceLoaded = false;
     }
     
 
     public void DestroyLargeBanner()
     {
-        largebannerView.Destroy();
+        if (largebannerView != null)
+            largebannerView.Destroy();
+        largebannerView = null;
+        LargeBannerOnceLoaded = false;
     }
     
 
@@ -249,6 +255,7 @@ public class Ads_Manager : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
+        interstitial.Destroy();
         RequestInterstitial();
     }
 
@@ -257,6 +264,7 @@ public class Ads_Manager : MonoBehaviour
         interstitial.OnAdLoaded -= HandleInterstitialLoaded;
         interstitial.OnAdClosed -= HandleInterstitialClosed;
         interstitial.OnAdLeavingApplication -= HandleInterstitialLeftApplication;
+        RequestInterstitial();
     }
 
     public void InitUnityAds()

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -131,7 +132,7 @@ public class DailyReward : MonoBehaviour
         if (PlayerPrefs.HasKey("PlayDate"))
         {
             string strCurrentDate = PlayerPrefs.GetString("PlayDate");
-            DateTime oldDate = Convert.ToDateTime(strCurrentDate);
+            DateTime oldDate = Convert.ToDateTime(strCurrentDate, CultureInfo.InvariantCulture);
 
             // find current date and time
             System.DateTime newDate = System.DateTime.Now;
@@ -143,7 +144,7 @@ public class DailyReward : MonoBehaviour
                 RewardPanelStatus(true);
                 switch (PlayerPrefs.GetInt("BONUSDAY"))
                 {
-                    case 1: day1.interactable = true; break;
+                    case 0: case 1: case 7: day1.interactable = true; break;
                     case 2: day2.interactable = true; break;
                     case 3: day3.interactable = true; break;
                     case 4: day4.interactable = true; break;
@@ -151,7 +152,7 @@ public class DailyReward : MonoBehaviour
                     case 6: day6.interactable = true; break;
                 }
 
-                string str_date = System.Convert.ToString(newDate);
+                string str_date = System.Convert.ToString(newDate, CultureInfo.InvariantCulture);
 
                 PlayerPrefs.SetString("PlayDate", str_date);
             }
@@ -160,14 +161,14 @@ public class DailyReward : MonoBehaviour
                 RewardPanelStatus(true);
                 day1.interactable = true;
 
-                string str_date = System.Convert.ToString(newDate);
+                string str_date = System.Convert.ToString(newDate, CultureInfo.InvariantCulture);
 
                 PlayerPrefs.SetString("PlayDate", str_date);
             }
         }
         else
         {
-            string str_date = System.Convert.ToString(System.DateTime.Now);
+            string str_date = System.Convert.ToString(System.DateTime.Now, CultureInfo.InvariantCulture);
             PlayerPrefs.SetString("PlayDate", str_date);
         }
     }

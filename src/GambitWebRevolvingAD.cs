@@ -50,8 +50,9 @@ public class GambitWebRevolvingAD : MonoBehaviour
             switch_Timer -= Time.deltaTime;
         }
 
-        // With the default 2, the first slot is filled about two seconds after start.
-        if(switch_Timer <= 0)
+        // With the default 2, the first slot is filled about two seconds after start, or once the
+        // ads are ready if that is later; nothing is filled while ADSUNLOCK is 1.
+        if(switch_Timer <= 0 && LanteVexADS.adsAreReady && PlayerPrefs.GetInt("ADSUNLOCK") != 1)
         {
             // Restarts at the full interval and drops any overshoot, so each slot lasts at least
             // switch_Timer.

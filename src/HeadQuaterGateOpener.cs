@@ -57,6 +57,7 @@ public class HeadQuaterGateOpener : MonoBehaviour {
 	
 	if (col.gameObject.tag == "Player") {
 			opengate = true;
+			closegate = false;
 		
 		
 				}

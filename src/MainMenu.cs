@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class MainMenu : MonoBehaviour
@@ -269,7 +270,7 @@ public class MainMenu : MonoBehaviour
 		int num;
 		if (int.TryParse(this.inputpoints.value, out num) && num >= 0 && num <= PlayerPrefs.GetInt("POINTS"))
 		{
-			PlayerPrefs.SetInt("POINTS", PlayerPrefs.GetInt("POINTS") - num);
+			PlayerPrefs.SetInt("POINTS", PlayerPrefs.GetInt("POINTS") - num / 5 * 5);
 			num /= 5;
 			PlayerPrefs.SetInt("GOLD", PlayerPrefs.GetInt("GOLD") + num);
 		}
@@ -735,7 +736,7 @@ public class MainMenu : MonoBehaviour
 		if (PlayerPrefs.HasKey("PlayDate"))
 		{
 			string value = PlayerPrefs.GetString("PlayDate");
-			DateTime time = Convert.ToDateTime(value);
+			DateTime time = Convert.ToDateTime(value, CultureInfo.InvariantCulture);
 			DateTime now = DateTime.Now;
 			TimeSpan timeSpan = now.Subtract(time);
 			if (timeSpan.Days == 1)
@@ -743,6 +744,8 @@ public class MainMenu : MonoBehaviour
 				this.dailyBonusPanel.GetComponent<TweenPosition>().PlayForward();
 				switch (PlayerPrefs.GetInt("BONUSDAY"))
 				{
+				case 0:
+				case 7:
 				case 1:
 					this.day1.GetComponent<TweenRotation>().PlayForward();
 					this.day2.GetComponent<BoxCollider>().enabled = false;
@@ -792,7 +795,7 @@ public class MainMenu : MonoBehaviour
 					this.day6.GetComponent<TweenRotation>().PlayForward();
 					break;
 				}
-				string value2 = Convert.ToString(now);
+				string value2 = Convert.ToString(now, CultureInfo.InvariantCulture);
 				PlayerPrefs.SetString("PlayDate", value2);
 			}
 			else if (timeSpan.Days > 1)
@@ -804,13 +807,13 @@ public class MainMenu : MonoBehaviour
 				this.day4.GetComponent<BoxCollider>().enabled = false;
 				this.day5.GetComponent<BoxCollider>().enabled = false;
 				this.day6.GetComponent<BoxCollider>().enabled = false;
-				string value3 = Convert.ToString(now);
+				string value3 = Convert.ToString(now, CultureInfo.InvariantCulture);
 				PlayerPrefs.SetString("PlayDate", value3);
 			}
 		}
 		else
 		{
-			string value4 = Convert.ToString(DateTime.Now);
+			string value4 = Convert.ToString(DateTime.Now, CultureInfo.InvariantCulture);
 			PlayerPrefs.SetString("PlayDate", value4);
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -66,6 +67,17 @@ static class Game
     public static int Shown(string prefix)
     {
         return Host.log.Count(line => line.StartsWith(prefix));
+    }
+
+    // Another region's dates, such as "2026/12/18 下午 2:27:42", as a device may have had.
+    public static CultureInfo OtherRegion()
+    {
+        CultureInfo region = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        region.DateTimeFormat.ShortDatePattern = "yyyy/M/d";
+        region.DateTimeFormat.LongTimePattern = "tt h:mm:ss";
+        region.DateTimeFormat.AMDesignator = "上午";
+        region.DateTimeFormat.PMDesignator = "下午";
+        return region;
     }
 
     public static string Scene

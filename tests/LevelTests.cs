@@ -181,7 +181,10 @@ public class LevelTests
         Assert.Equal(3f, gate.position.y, 4);
         Game.Wait(0.3f);
         Assert.InRange(gate.position.y, 2.5f, 2.99f);
-        Game.Wait(2f);
+        Game.Trigger<HeadQuaterGateOpener>("enter", "Player");
+        Game.Wait(0.5f);
+        Assert.Equal(3f, gate.position.y, 4);
+        Game.Wait(12f);
         Assert.Equal(0f, gate.position.y, 4);
     }
 

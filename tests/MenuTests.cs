@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -216,11 +217,14 @@ public class MenuTests
     [Fact]
     public void DailyCheckWaitsADayThenOffersTheBonusDayAndAfterLongerDayOne()
     {
+        CultureInfo.CurrentCulture = Game.OtherRegion();
         Game.Menu();
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         DailyReward daily = Game.Find<DailyReward>();
         PlayerPrefs.SetInt("BONUSDAY", 4);
         Game.Wait(0.1f);
         Assert.False(daily.claimRewardPanel.activeInHierarchy);
+        Assert.Equal(0, Game.Shown("exception"));
 
         PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1)));
         Game.Wait(0.02f);
@@ -232,5 +236,11 @@ public class MenuTests
         Game.Wait(0.02f);
         Assert.True(daily.claimRewardPanel.activeInHierarchy && daily.day1.interactable && !daily.day4.interactable);
         Assert.Equal(0, (DateTime.Now - Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"))).Days);
+
+        daily.day1.interactable = false;
+        PlayerPrefs.SetInt("BONUSDAY", 7);
+        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1)));
+        Game.Wait(0.02f);
+        Assert.True(daily.day1.interactable);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -52,7 +53,9 @@ public class NGUIMenuTests
     [Fact]
     public void MenuRewardsConvertsPointsSetsControlsAndGoesBackOrQuits()
     {
+        CultureInfo.CurrentCulture = Game.OtherRegion();
         MainMenu menu = Menu();
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Assert.Equal(1, menu.claimRewardPanel.GetComponent<TweenPosition>().tweenFactor);
         Game.Click("MainMenu.ClaimFirstTimeReward");
         Assert.Equal(50, PlayerPrefs.GetInt("GOLD"));
@@ -83,6 +86,12 @@ public class NGUIMenuTests
         Assert.True(LeaderboardManager.ach1);
         Game.Click("MainMenu.DailyBonus2");
         Assert.Equal((74, 3), (PlayerPrefs.GetInt("GOLD"), PlayerPrefs.GetInt("BONUSDAY")));
+        PlayerPrefs.SetInt("BONUSDAY", 7);
+        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1)));
+        Game.Wait(0.02f);
+        Assert.Equal(1f, menu.day1.GetComponent<TweenRotation>().tweenFactor);
+        Assert.False(menu.day2.GetComponent<BoxCollider>().enabled);
+        Assert.Equal(0, Game.Shown("exception"));
 
         Game.Click("MainMenu.PlayGameButton");
         Game.Click("MainMenu.TopBarBackButton");

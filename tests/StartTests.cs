@@ -157,6 +157,8 @@ public class StartTests
         Game.Wait(4f);
         Assert.True(Game.Find<GambitWebAD>().adContainer.activeInHierarchy);
         Assert.Equal("", Game.Find<GambitWebAD>().heading.text);
+        Game.Wait(2f);
+        Assert.Equal("", Game.Find<GambitWebRevolvingAD>().heading.text);
     }
 
     [Fact]
@@ -173,6 +175,10 @@ public class StartTests
         Ads_Manager.Instance.ShowInterstitial();
         Ads_Manager.Instance.ShowInterstitial();
         Assert.Equal(2, Game.Shown("ad shown: interstitial YOUR_ADMOB_INTERSTITIAL_ID"));
+        Ads_Manager.Instance.HandleInterstitialLeftApplication(null, EventArgs.Empty);
+        Ads_Manager.Instance.ShowInterstitial();
+        Ads_Manager.Instance.ShowInterstitial();
+        Assert.Equal(4, Game.Shown("ad shown: interstitial YOUR_ADMOB_INTERSTITIAL_ID"));
         Ads_Manager.Instance.Show_Unity_Admob();
         Assert.Equal("ad shown: unity ads video", Host.log.Last());
 
@@ -195,6 +201,8 @@ public class StartTests
         PlayerPrefs.SetInt("ADSUNLOCK", 1);
         Game.Wait(3.1f);
         Game.Click("MenuManager.SettingButton");
+        Ads_Manager.Instance.DestroySmallBanner();
+        Ads_Manager.Instance.DestroyLargeBanner();
         Assert.Equal(0, Game.Shown("ad "));
 
         Game.Menu();

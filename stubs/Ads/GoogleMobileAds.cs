@@ -115,6 +115,11 @@ namespace GoogleMobileAds.Api
             Debug.Log("ad shown: interstitial " + adUnitId);
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
