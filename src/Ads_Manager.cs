@@ -269,11 +269,7 @@ public class Ads_Manager : MonoBehaviour
 
     public void InitUnityAds()
     {
-        string gameId = null;
-
-        gameId = unityAdID;
-
-        if (string.IsNullOrEmpty(gameId))
+        if (string.IsNullOrEmpty(unityAdID))
         {
             Debug.LogError("Failed to initialize Unity Ads. Game ID is null or empty.");
         }
@@ -285,7 +281,7 @@ public class Ads_Manager : MonoBehaviour
             }
             else
             {
-                Advertisement.Initialize(gameId, enableTestMode);
+                Advertisement.Initialize(unityAdID, enableTestMode);
             }
         }
     }
@@ -296,12 +292,7 @@ public class Ads_Manager : MonoBehaviour
 
     public bool isRewardedReady()
     {
-        bool isready = false;
-
-        if (IsInternetConnection() && CheckInitialization() && Advertisement.IsReady("rewardedVideo"))
-            isready = true;
-
-        return isready;
+        return IsInternetConnection() && CheckInitialization() && Advertisement.IsReady("rewardedVideo");
     }
 
     /// <summary>
