@@ -521,9 +521,9 @@ public class StoreManager : MonoBehaviour
         // Zero, negative or too-large input is ignored without a message.
         if (PlayerPrefs.GetInt("POINTS") >= 5 && tempValue >= 5 && tempValue <= PlayerPrefs.GetInt("POINTS"))
         {
-            // Integer division already drops the remainder. For example, 23 points gives 4 gold
-            // and takes 20 points, leaving 3.
-            tempValue = Mathf.RoundToInt(Mathf.Floor(tempValue / 5));
+            // Integer division drops the remainder. For example, 23 points gives 4 gold and takes
+            // 20 points, leaving 3.
+            tempValue = tempValue / 5;
             PlayerPrefs.SetInt("GOLD", PlayerPrefs.GetInt("GOLD") + tempValue);
             PlayerPrefs.SetInt("POINTS", PlayerPrefs.GetInt("POINTS") - tempValue * 5);
             PlayerPrefs.Save();
