@@ -735,8 +735,7 @@ public class MainMenu : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey("PlayDate"))
 		{
-			string value = PlayerPrefs.GetString("PlayDate");
-			DateTime time = Convert.ToDateTime(value, CultureInfo.InvariantCulture);
+			DateTime time = Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"), CultureInfo.InvariantCulture);
 			DateTime now = DateTime.Now;
 			TimeSpan timeSpan = now.Subtract(time);
 			if (timeSpan.Days == 1)
@@ -795,8 +794,7 @@ public class MainMenu : MonoBehaviour
 					this.day6.GetComponent<TweenRotation>().PlayForward();
 					break;
 				}
-				string value2 = Convert.ToString(now, CultureInfo.InvariantCulture);
-				PlayerPrefs.SetString("PlayDate", value2);
+				PlayerPrefs.SetString("PlayDate", Convert.ToString(now, CultureInfo.InvariantCulture));
 			}
 			else if (timeSpan.Days > 1)
 			{
@@ -807,14 +805,12 @@ public class MainMenu : MonoBehaviour
 				this.day4.GetComponent<BoxCollider>().enabled = false;
 				this.day5.GetComponent<BoxCollider>().enabled = false;
 				this.day6.GetComponent<BoxCollider>().enabled = false;
-				string value3 = Convert.ToString(now, CultureInfo.InvariantCulture);
-				PlayerPrefs.SetString("PlayDate", value3);
+				PlayerPrefs.SetString("PlayDate", Convert.ToString(now, CultureInfo.InvariantCulture));
 			}
 		}
 		else
 		{
-			string value4 = Convert.ToString(DateTime.Now, CultureInfo.InvariantCulture);
-			PlayerPrefs.SetString("PlayDate", value4);
+			PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now, CultureInfo.InvariantCulture));
 		}
 	}
 
