@@ -41,13 +41,13 @@ public class General : MonoBehaviour {
 	public GameObject sildersobject;
 	
 	
-	public static int passenersonboard;
+	public static int passengersonboard;
 	public static int passengercounters;
 	public int levelSoldiers;
     public static int levelPoints;
 
 	private bool steeringCheck;  //for steering Checking
-	private int temp;
+	private int seatedSoldiers;
 	private int points;
 	public bool gameover;
 	private bool pausegame;
@@ -88,7 +88,7 @@ public class General : MonoBehaviour {
 		panelsAD.SetActive (false);
 
 		passengercounters = 0;
-		passenersonboard = 0;
+		passengersonboard = 0;
 		levelPoints=0;
 		points = PlayerPrefs.GetInt ("POINTS");
 
@@ -133,13 +133,13 @@ public class General : MonoBehaviour {
 	public void PassengersIncrement(){
 	
 	
-		selectedCar.GetComponent<SoldiersOnboard> ().soldiersOnboard [temp].SetActive (true);
-		temp++;
+		selectedCar.GetComponent<SoldiersOnboard> ().soldiersOnboard [seatedSoldiers].SetActive (true);
+		seatedSoldiers++;
 	}
 	public void PassengersDecrement(){
 
-		temp--;
-		selectedCar.GetComponent<SoldiersOnboard> ().soldiersOnboard [temp].SetActive (false);
+		seatedSoldiers--;
+		selectedCar.GetComponent<SoldiersOnboard> ().soldiersOnboard [seatedSoldiers].SetActive (false);
 	}
 
 
@@ -160,7 +160,7 @@ public class General : MonoBehaviour {
 
 
 		levelTime.text = "TIME LEFT : "+ levelTimer.ToString("F0");
-		soldiersonboardlabel.text = passenersonboard.ToString ();
+		soldiersonboardlabel.text = passengersonboard.ToString ();
 
 
 
