@@ -15,10 +15,10 @@ public class GambitWebRevolvingAD : MonoBehaviour
 
     string adLinkToOpen = "";
 
-    float tempTimer;
+    float switchInterval;
 
     /// <summary>
-    /// Used as the live countdown; its starting value is kept in tempTimer for each reset.
+    /// Used as the live countdown; its starting value is kept in switchInterval for each reset.
     /// </summary>
     public float switch_Timer = 2f;
 
@@ -27,7 +27,7 @@ public class GambitWebRevolvingAD : MonoBehaviour
     IEnumerator Start()
     {
         // Captured before any waiting, so every reset restores the inspector value.
-        tempTimer = switch_Timer;
+        switchInterval = switch_Timer;
 
         if (PlayerPrefs.GetInt("ADSUNLOCK") != 1)
         {
@@ -56,7 +56,7 @@ public class GambitWebRevolvingAD : MonoBehaviour
         {
             // Restarts at the full interval and drops any overshoot, so each slot lasts at least
             // switch_Timer.
-            switch_Timer = tempTimer;
+            switch_Timer = switchInterval;
 
             switch (counter)
             {
