@@ -4,7 +4,7 @@ public class BusCollider : MonoBehaviour
 {
 	public static bool gameover;
 	float	timer;
-    bool check;
+    bool playerHit;
 
     void Start ()
 	{
@@ -18,7 +18,7 @@ public class BusCollider : MonoBehaviour
 	/// </summary>
 	void Update ()
 	{
-        if(check == true)
+        if(playerHit == true)
         { 
             if (timer >= 0)
                 timer -= Time.deltaTime;
@@ -31,7 +31,7 @@ public class BusCollider : MonoBehaviour
 	void OnTriggerEnter (Collider col)
 	{
 		if (col.gameObject.tag == "Player") {
-            check = true;
+            playerHit = true;
         }
     }
 }
