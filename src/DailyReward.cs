@@ -131,8 +131,7 @@ public class DailyReward : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("PlayDate"))
         {
-            string strCurrentDate = PlayerPrefs.GetString("PlayDate");
-            DateTime oldDate = Convert.ToDateTime(strCurrentDate, CultureInfo.InvariantCulture);
+            DateTime oldDate = Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"), CultureInfo.InvariantCulture);
 
             // find current date and time
             System.DateTime newDate = System.DateTime.Now;
@@ -152,24 +151,19 @@ public class DailyReward : MonoBehaviour
                     case 6: day6.interactable = true; break;
                 }
 
-                string str_date = System.Convert.ToString(newDate, CultureInfo.InvariantCulture);
-
-                PlayerPrefs.SetString("PlayDate", str_date);
+                PlayerPrefs.SetString("PlayDate", System.Convert.ToString(newDate, CultureInfo.InvariantCulture));
             }
             else if (difference.Days > 1)
             {
                 RewardPanelStatus(true);
                 day1.interactable = true;
 
-                string str_date = System.Convert.ToString(newDate, CultureInfo.InvariantCulture);
-
-                PlayerPrefs.SetString("PlayDate", str_date);
+                PlayerPrefs.SetString("PlayDate", System.Convert.ToString(newDate, CultureInfo.InvariantCulture));
             }
         }
         else
         {
-            string str_date = System.Convert.ToString(System.DateTime.Now, CultureInfo.InvariantCulture);
-            PlayerPrefs.SetString("PlayDate", str_date);
+            PlayerPrefs.SetString("PlayDate", System.Convert.ToString(System.DateTime.Now, CultureInfo.InvariantCulture));
         }
     }
 
