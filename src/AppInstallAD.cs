@@ -26,13 +26,10 @@ public class AppInstallAD : MonoBehaviour
             appInstallAdLoaded = false;
 
             // We have an app install ad
-            string headline = appInstallAd.GetHeadlineText();
-            adHeadingText.text = headline;
-            string body = appInstallAd.GetBodyText();
-            adBodyText.text = body;
+            adHeadingText.text = appInstallAd.GetHeadlineText();
+            adBodyText.text = appInstallAd.GetBodyText();
 
-            Texture2D texture = appInstallAd.GetIconTexture();
-            AdIcon.texture = texture;
+            AdIcon.texture = appInstallAd.GetIconTexture();
 
             appInstallAd.RegisterIconImageGameObject(AdIcon.gameObject);
             appInstallAd.RegisterHeadlineTextGameObject(adHeadingText.gameObject);

@@ -27,16 +27,12 @@ public class ContentAD : MonoBehaviour
             contentAdLoaded = false;
 
             // We have a content ad
-            string headline = contentAd.GetHeadlineText();
-            adHeadingText.text = headline;
-            string body = contentAd.GetBodyText();
-            adBodyText.text = body;
+            adHeadingText.text = contentAd.GetHeadlineText();
+            adBodyText.text = contentAd.GetBodyText();
 
-            string advertiser = contentAd.GetAdvertiserText();
-            adadvertiserText.text = advertiser;
+            adadvertiserText.text = contentAd.GetAdvertiserText();
 
-            Texture2D texture = contentAd.GetLogoTexture();
-            AdIcon.texture = texture;
+            AdIcon.texture = contentAd.GetLogoTexture();
 
             contentAd.RegisterLogoImageGameObject(AdIcon.gameObject);
             contentAd.RegisterHeadlineTextGameObject(adHeadingText.gameObject);
