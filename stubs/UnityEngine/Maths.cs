@@ -150,11 +150,6 @@ namespace UnityEngine
             return a + delta * Clamp01(t);
         }
 
-        public static float Floor(float f)
-        {
-            return (float)Math.Floor(f);
-        }
-
         public static int RoundToInt(float f)
         {
             return (int)Math.Round(f);
